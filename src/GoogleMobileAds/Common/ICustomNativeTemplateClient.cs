@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace GoogleMobileAds.Common
+{
+    /// <summary>
+    /// Asset lookups take a key; GetAvailableAssetNames lists the names available.
+    /// </summary>
+    public interface ICustomNativeTemplateClient
+    {
+        string GetTemplateId();
+        byte[] GetImageByteArray(string key);
+        List<string> GetAvailableAssetNames();
+        string GetText(string key);
+        void PerformClick(string assetName);
+        void RecordImpression();
+    }
+}
