@@ -23,7 +23,7 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;usin
             // last Update.
             press_button_sides();
         // Weapon 0 is always at least owned.
-        if(PlayerPrefs.GetString("primary_weapon_0") != "1")
+        if(PlayerPrefs.GetString("primary_weapon_0") == "")
      {
         PlayerPrefs.SetString("primary_weapon_0","1");
      }
