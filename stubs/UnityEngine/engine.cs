@@ -194,7 +194,6 @@ namespace UnityEngine
         internal static float frame_delta;
         /// <summary>Inside FixedUpdate it is the fixed step, as in the engine.</summary>
         public static float deltaTime => in_fixed ? fixedDeltaTime : frame_delta;
-        public static float time => (float)engine.clock;
     }
 
     namespace SceneManagement

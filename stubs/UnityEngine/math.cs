@@ -17,7 +17,6 @@ namespace UnityEngine
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
         public static Vector2 Lerp(Vector2 a, Vector2 b, float t) => a + (b - a) * Mathf.Clamp(t, 0, 1);
-        public override string ToString() => $"({x:0.00}, {y:0.00})";
     }
 
     public struct Vector3
@@ -48,7 +47,6 @@ namespace UnityEngine
             Vector3 side = (to - from * cos).normalized;
             return (from * (float)Math.Cos(angle) + side * (float)Math.Sin(angle)) * length;
         }
-        public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 
     public struct Quaternion
