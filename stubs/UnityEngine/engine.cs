@@ -262,15 +262,7 @@ namespace UnityEngine
 
         static bool live(Component c) => !c.is_gone && c.gameObject.activeInHierarchy;
 
-        static List<MonoBehaviour> behaviours()
-        {
-            List<MonoBehaviour> found = new List<MonoBehaviour>();
-            foreach (GameObject g in objects)
-                if (g.activeInHierarchy)
-                    foreach (Component c in g.components)
-                        if (c is MonoBehaviour b) found.Add(b);
-            return found;
-        }
+        static MonoBehaviour[] behaviours() => Object.FindObjectsOfType<MonoBehaviour>();
 
         /// <summary>Calls a script's method by name; an exception is printed and the frame goes on.</summary>
         internal static void call(MonoBehaviour b, string name, params object[] args)

@@ -52,53 +52,46 @@ namespace UnityEngine
     {
         static HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 
-        static List<BoxCollider2D> colliders()
-        {
-            List<BoxCollider2D> found = new List<BoxCollider2D>();
-            foreach (GameObject g in engine.objects)
-                if (g.activeInHierarchy && g.GetComponent<BoxCollider2D>() is BoxCollider2D box) found.Add(box);
-            return found;
-        }
-
         /// <summary>The nearest non-trigger box on the mask; a ray that starts inside a box hits it at 0.</summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = -1)
         {
             RaycastHit2D hit = new RaycastHit2D();
             float nearest = float.PositiveInfinity;
             Vector2 d = ((Vector3)direction).normalized;
-            foreach (BoxCollider2D box in colliders())
+            foreach (BoxCollider2D box in Object.FindObjectsOfType<BoxCollider2D>())
             {
                 if (box.isTrigger || (layerMask & (1 << box.gameObject.layer)) == 0) continue;
-                Vector2 c = box.transform.position;
+                Vector2 c = box.transform.position, half = box.size * 0.5f;
                 float near = 0, far = distance;
-                for (int axis = 0; axis < 2; axis++)
-                {
-                    float o = axis == 0 ? origin.x : origin.y, v = axis == 0 ? d.x : d.y;
-                    float low = (axis == 0 ? c.x - box.size.x / 2 : c.y - box.size.y / 2) - o;
-                    float high = (axis == 0 ? c.x + box.size.x / 2 : c.y + box.size.y / 2) - o;
-                    if (Math.Abs(v) < 1e-7f)
-                    {
-                        if (low > 0 || high < 0) far = -1;
-                        continue;
-                    }
-                    near = Math.Max(near, Math.Min(low / v, high / v));
-                    far = Math.Min(far, Math.Max(low / v, high / v));
-                }
+                clip(origin.x, d.x, c.x - half.x, c.x + half.x, ref near, ref far);
+                clip(origin.y, d.y, c.y - half.y, c.y + half.y, ref near, ref far);
                 if (near <= far && near < nearest) { nearest = near; hit.transform = box.transform; }
             }
             return hit;
         }
 
+        /// <summary>Narrows the ray's near..far span to where it lies between low and high on one axis.</summary>
+        static void clip(float origin, float direction, float low, float high, ref float near, ref float far)
+        {
+            if (Math.Abs(direction) < 1e-7f)
+            {
+                if (origin < low || origin > high) far = -1;
+                return;
+            }
+            float a = (low - origin) / direction, b = (high - origin) / direction;
+            near = Math.Max(near, Math.Min(a, b));
+            far = Math.Min(far, Math.Max(a, b));
+        }
+
         /// <summary>One fixed step: bodies move, then overlapping pairs with a trigger get their messages.</summary>
         internal static void step()
         {
-            foreach (GameObject g in engine.objects.ToArray())
-                if (g.activeInHierarchy && g.GetComponent<Rigidbody2D>() is Rigidbody2D body)
-                    body.position += body.velocity * Time.fixedDeltaTime;
-            List<BoxCollider2D> boxes = colliders();
+            foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>())
+                body.position += body.velocity * Time.fixedDeltaTime;
+            BoxCollider2D[] boxes = Object.FindObjectsOfType<BoxCollider2D>();
             HashSet<(BoxCollider2D, BoxCollider2D)> now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
-            for (int i = 0; i < boxes.Count; i++)
-                for (int j = i + 1; j < boxes.Count; j++)
+            for (int i = 0; i < boxes.Length; i++)
+                for (int j = i + 1; j < boxes.Length; j++)
                 {
                     BoxCollider2D a = boxes[i], b = boxes[j];
                     Vector2 gap = a.transform.position - b.transform.position;
