@@ -34,6 +34,8 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;publ
             distance = Vector2.Distance(Player.transform.position,transform.position);
         }
          hit = Physics2D.Raycast(new Vector2(transform.position.x,transform.position.y), transform.forward);
+         // A ray that meets no collider has no transform: nothing to log or hit.
+         if(hit.transform == null) return;
 
          Debug.Log(hit.transform.gameObject.name);
         // A hit needs both the ray to reach the player and distance under 1. It deals 100 damage,

@@ -28,7 +28,7 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;usin
 
     public void OnEnable()
     {
-        // Reset clears touch, pick and axis but keeps prAxis.
+        // Reset clears touch, pick, axis and prAxis.
         Reset();
     }
      
@@ -108,5 +108,6 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;usin
         pick = false;
         isPicked = false;
         axis = Vector2.zero;
+        prAxis = Vector2.zero;
     }
 }

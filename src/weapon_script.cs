@@ -51,8 +51,8 @@ public class weapon_script : MonoBehaviour
         weapon_parent.transform.localRotation = Quaternion.Lerp(weapon_parent.transform.localRotation, Quaternion.Euler(0,0,0), 10 * Time.deltaTime);
         temperature = Mathf.Clamp(temperature, 0, 100);
         time += Time.fixedDeltaTime;
-        // Above 90, cooling starts only 3 s after the last shot. Below 90, it starts after 1 s.
-        if(temperature > 90 && time > 3)
+        // From 90 up, cooling starts only 3 s after the last shot. Below 90, it starts after 1 s.
+        if(temperature >= 90 && time > 3)
         {
             // At 35 per second, cooling from 90 to 20 takes 2 s.
             temperature -= 35 * Time.fixedDeltaTime;
@@ -100,14 +100,15 @@ public class weapon_script : MonoBehaviour
             temperature += warm_value;
             is_shooting = true;
             active_desative_muzzle_flash(true);
-            hit = Physics2D.Raycast(new Vector2(raycast_spawner.transform.position.x, raycast_spawner.transform.position.y), raycast_spawner.transform.right, masks);
+            hit = Physics2D.Raycast(new Vector2(raycast_spawner.transform.position.x, raycast_spawner.transform.position.y), raycast_spawner.transform.right, 1000, masks);
             final_damage = damage + move.weapon_rotation_value;
-            if (hit.transform.gameObject.tag == "enemy")
+            if (hit.transform != null && hit.transform.gameObject.tag == "enemy")
             {
                hit.transform.gameObject.GetComponentInParent<enemy_script>().feel_hit(final_damage);
             }
-            distance_from_laser_to_enemy = Vector2.Distance(raycast_spawner.transform.position, hit.transform.position);
-            // Beam length follows the hit distance: 2 units gives an x scale of 56.
+            distance_from_laser_to_enemy = hit.transform != null ? Vector2.Distance(raycast_spawner.transform.position, hit.transform.position) : 0;
+            // Beam length follows the hit distance: 2 units gives an x scale of 56, and a shot that
+            // meets no enemy shows no beam.
             lazer.transform.localScale = new Vector3(distance_from_laser_to_enemy * 28, 1.362656f, 0.5698006f);
             Quaternion shake = Quaternion.Euler(0, 0, Random.Range(-6, 6));
             weapon_parent.transform.localRotation = shake;

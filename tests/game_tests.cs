@@ -26,6 +26,15 @@ public class game_tests
     static T find<T>() where T : Component => Object.FindObjectOfType<T>();
     static int count<T>() where T : Component => Object.FindObjectsOfType<T>().Length;
     static int pref(string key) => PlayerPrefs.GetInt(key);
+    static string console(Action play)
+    {
+        TextWriter was = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try { play(); }
+        finally { Console.SetOut(was); }
+        return output.ToString();
+    }
 
     [Fact]
     public void menu_shows_records_and_loads_the_game_and_the_shop()
@@ -58,12 +67,7 @@ public class game_tests
     [Fact]
     public void menu_requests_an_ad_and_stops_loading_on_the_answer()
     {
-        TextWriter console = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        try { load("0"); }
-        finally { Console.SetOut(console); }
-        Assert.Contains("ad failed to load", output.ToString());
+        Assert.Contains("ad failed to load", console(() => load("0")));
         Assert.False(find<admob>().isloadingads);
     }
 
@@ -138,6 +142,12 @@ public class game_tests
         Assert.True(pad.pick);
         engine.run(1);
         Assert.False(pad.pick);
+        pad.OnPointerDown(touch);
+        engine.run(1);
+        pad.gameObject.SetActive(false);
+        pad.gameObject.SetActive(true);
+        engine.run(2);
+        Assert.Equal(0, pad.axis.x);
     }
 
     [Fact]
@@ -149,6 +159,9 @@ public class game_tests
         engine.run(1);
         enemy_script enemy = find<enemy_script>();
         enemy.life = 1000;
+        GameObject crate = new GameObject("crate");
+        crate.AddComponent<BoxCollider2D>();
+        crate.transform.position = new Vector3(3.5f, 0.2f);
         weapon_script weapon = find<weapon_script>();
         MP3_script mp3 = find<MP3_script>();
         Assert.Equal(mp3.rate, weapon.rate);
@@ -172,13 +185,18 @@ public class game_tests
         Assert.Equal(heat, weapon.temperature);
         seconds(0.3f);
         Assert.True(weapon.temperature < heat);
-        weapon.temperature = 88;
+        weapon.temperature = 90 - mp3.warm_value;
         weapon.use();
         heat = weapon.temperature;
         seconds(2.9f);
         Assert.Equal(heat, weapon.temperature);
         seconds(0.3f);
         Assert.True(weapon.temperature < heat);
+        Object.Destroy(enemy.gameObject);
+        engine.run(1);
+        weapon.use();
+        seconds(0.5f);
+        Assert.False(weapon.is_shooting);
     }
 
     [Fact]
@@ -257,6 +275,10 @@ public class game_tests
         find<missile_canvas>().destroy_missile();
         Assert.True(missile == null);
         Assert.Equal(200, find<P_Status>().life);
+
+        load("1");
+        foreach (BoxCollider2D box in Object.FindObjectsOfType<BoxCollider2D>()) Object.Destroy(box.gameObject);
+        Assert.DoesNotContain("missile_script", console(() => engine.run(2)));
     }
 
     [Fact]
