@@ -9,7 +9,7 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;usin
     public string[] primary_rates;
     public int[] prices;
     public Text weapon_name, damage, temperature, rate, buy_Text, bitcoin_quantity;
-    public string xxx;
+    public string weapon_key;
     public int[] inv_primary_id;
     public AudioClip clip,clip2,clip3,clip4;
     public GameObject black_screen;
@@ -19,8 +19,8 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;usin
     {
         // Music resumes from the saved menu song position.
         shop_source.time = PlayerPrefs.GetFloat("menu_song_time");
-            // This runs before Update first sets xxx; buy_button always uses the key built on the
-            // last Update.
+            // This runs before Update first sets weapon_key; buy_button always uses the key built on
+            // the last Update.
             press_button_sides();
         // Weapon 0 is always at least owned.
         if(PlayerPrefs.GetString("primary_weapon_0") == "")
@@ -47,17 +47,17 @@ black_screen.transform.localPosition = Vector3.Lerp(black_screen.transform.local
         }
             // The arrow buttons already keep primary_id within 0..8.
             primary_id = Mathf.Clamp(primary_id,0,10);
-        xxx = "primary_weapon_"+primary_id;
+        weapon_key = "primary_weapon_"+primary_id;
       
      // Stored states are "" not owned, "1" owned and "2" equipped. Any other value leaves the text
      // unchanged.
-     if (PlayerPrefs.GetString(xxx) == "")
+     if (PlayerPrefs.GetString(weapon_key) == "")
         {
             buy_Text.text = "BUY - $"+prices[primary_id];
-        } else if(PlayerPrefs.GetString(xxx) == "1")
+        } else if(PlayerPrefs.GetString(weapon_key) == "1")
         {
             buy_Text.text = "   Equip";
-        } else if(PlayerPrefs.GetString(xxx) == "2")
+        } else if(PlayerPrefs.GetString(weapon_key) == "2")
         {
             buy_Text.text = " Equipped";
         }
@@ -102,20 +102,20 @@ black_screen.transform.localPosition = Vector3.Lerp(black_screen.transform.local
     /// equipped weapon does nothing.
     /// </summary>
     public void buy_button()
-    {   if(PlayerPrefs.GetString(xxx) == "" && PlayerPrefs.GetInt("money") >= prices[primary_id])
+    {   if(PlayerPrefs.GetString(weapon_key) == "" && PlayerPrefs.GetInt("money") >= prices[primary_id])
         {
-            PlayerPrefs.SetString(xxx,"1");
+            PlayerPrefs.SetString(weapon_key,"1");
            int x = PlayerPrefs.GetInt("money")-prices[primary_id];
            PlayerPrefs.SetInt("money",x);
            shop_source.PlayOneShot(clip3);
-        } else if(PlayerPrefs.GetString(xxx) == "" && PlayerPrefs.GetInt("money") < prices[primary_id])
+        } else if(PlayerPrefs.GetString(weapon_key) == "" && PlayerPrefs.GetInt("money") < prices[primary_id])
         {
             shop_source.PlayOneShot(clip);
             Debug.Log("you have not money enought");
         }
-         else if(PlayerPrefs.GetString(xxx) == "1")
+         else if(PlayerPrefs.GetString(weapon_key) == "1")
          {
-           PlayerPrefs.SetString(xxx,"2");
+           PlayerPrefs.SetString(weapon_key,"2");
            shop_source.PlayOneShot(clip4);
           //passar atreves da lista de pistols armas ou whatever and set in 1
             for(int i = 0; i<primary_weapons.Length; i++)
@@ -137,11 +137,11 @@ black_screen.transform.localPosition = Vector3.Lerp(black_screen.transform.local
     {
         shop_source.PlayOneShot(clip2);
         frame = 1;
-        // Invoke uses the method name as a string, so renaming xxxx breaks the return. The 1 s
+        // Invoke uses the method name as a string, so renaming load_menu breaks the return. The 1 s
         // delay lets the black screen slide in.
-        Invoke("xxxx",1);
+        Invoke("load_menu",1);
     }
-    void xxxx()
+    void load_menu()
     {
                 SceneManager.LoadScene("0");
     }
