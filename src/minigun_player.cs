@@ -24,12 +24,12 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;publ
         // The mouse indicator spins at 20 degrees per second, independent of firing.
         mouse.transform.Rotate(new Vector3(0,0,20*Time.deltaTime));
         // A new coroutine starts every frame while the special is active. The is_shooting check
-        // inside corrotine_1 makes all but one return at once, so the fire rate comes from its two
+        // inside shoot makes all but one return at once, so the fire rate comes from its two
         // waits: about 0.098 s, roughly 10 shots per second. Damage is 40 to 59, because the
         // integer Range excludes 60.
         if(use_state == true)
         {
-            StartCoroutine(corrotine_1(Random.Range(40,60)));
+            StartCoroutine(shoot(Random.Range(40,60)));
         }
 
 
@@ -59,7 +59,7 @@ muzzle_flash[x2].SetActive(true); }
             }
         }
     }
-    public IEnumerator corrotine_1(int damage_)
+    public IEnumerator shoot(int damage_)
     { if(is_shooting == false)
         {
 is_shooting = true;
@@ -93,14 +93,14 @@ is_shooting = false;
     {
 if(use_state == false)
 {
-    StartCoroutine(corrotine_2());
+    StartCoroutine(special());
 }
     }
     /// <summary>
     /// The special lasts 6 s, then a further 50 s passes with circle and mouse hidden. use_state is
     /// already false during those 50 s.
     /// </summary>
-    public IEnumerator corrotine_2()
+    public IEnumerator special()
     {
         source.PlayOneShot(clip2);
         circle.gameObject.SetActive(false);

@@ -13,7 +13,7 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;publ
     {
         // Player stays null if no object is tagged player; the movement below is then skipped.
         Player = GameObject.FindGameObjectWithTag("player");
-        StartCoroutine(corrotine_1());
+        StartCoroutine(flash_muzzles());
     }
 
     void FixedUpdate()
@@ -50,7 +50,7 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;publ
     /// Cycles three muzzle objects at 15 ms each with a 15 ms gap, restarting itself until the
     /// object is destroyed. muzzles needs at least 3 entries.
     /// </summary>
-    public IEnumerator corrotine_1()
+    public IEnumerator flash_muzzles()
     {
          muzzles[0].SetActive(true);
         yield return new WaitForSeconds(0.015f);
@@ -62,7 +62,7 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;publ
         yield return new WaitForSeconds(0.015f);
         muzzles[2].SetActive(false);
          yield return new WaitForSeconds(0.015f);
-        StartCoroutine(corrotine_1());
+        StartCoroutine(flash_muzzles());
     }
     public void DestroyObj()
     {

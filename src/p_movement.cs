@@ -76,7 +76,7 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;publ
        }
        public void jump()
        {
-StartCoroutine(jump_corotine());
+StartCoroutine(jump_coroutine());
        }
     public void anim_button(int value)
     {
@@ -115,7 +115,7 @@ StartCoroutine(jump_corotine());
     /// <summary>
     /// jump_value is 2 for about 0.01 s, then stays at -1.
     /// </summary>
-    private IEnumerator jump_corotine()
+    private IEnumerator jump_coroutine()
     {
         jump_value = 2;
        

@@ -8,8 +8,8 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;usin
     // Start is called before the first frame update
     void Start()
     {
-        StartCoroutine(corrotine());
-        StartCoroutine(corrotine2());
+        StartCoroutine(shoot_loop());
+        StartCoroutine(back_to_menu());
         // Each kill earns 3 money, for example 12 kills gives 36. The amount is added to the
         // stored total every time this scene starts.
         int x = PlayerPrefs.GetInt("enemies_killed") *3;
@@ -38,7 +38,7 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;usin
     /// <summary>
     /// Fires once, then repeats every 4.02 to 7.02 s: 1 s + 0.02 s + 3 to 6 s.
     /// </summary>
-    IEnumerator corrotine()
+    IEnumerator shoot_loop()
     {   yield return new WaitForSeconds(1);
         source.PlayOneShot(clip);
         muzzle_flash.SetActive(true);
@@ -49,12 +49,12 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;usin
         muzzle_flash.SetActive(false);
 
         yield return new WaitForSeconds(Random.Range(3,7));
-        StartCoroutine(corrotine());
+        StartCoroutine(shoot_loop());
     }
         /// <summary>
         /// Covers the screen after 8 s and loads scene "0" 2 s later.
         /// </summary>
-        IEnumerator corrotine2()
+        IEnumerator back_to_menu()
         {
             yield return new WaitForSeconds(8);
             frame = 2;

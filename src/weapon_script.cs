@@ -89,7 +89,7 @@ public class weapon_script : MonoBehaviour
             }
         }
     }
-    public IEnumerator corrotine_1(float rate_, float damage_)
+    public IEnumerator shoot(float rate_, float damage_)
     {
         // is_shooting blocks a new shot until the rate_ delay ends. At 99 heat or more, nothing
         // fires.
@@ -138,6 +138,6 @@ public class weapon_script : MonoBehaviour
     public void use()
     {
         // Can be called every frame, since a blocked shot ends the coroutine at once.
-        StartCoroutine(corrotine_1(rate, damage));
+        StartCoroutine(shoot(rate, damage));
     }
 }
