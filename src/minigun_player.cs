@@ -41,12 +41,12 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;publ
     {
         if(val == true)
         {
-            int x2 = Random.Range(0,muzzle_flash.Length);
+            int chosen = Random.Range(0,muzzle_flash.Length);
             for(int x = 0; x < muzzle_flash.Length; x++)
             {
-                if(x2 == x )
+                if(chosen == x )
                 {
-muzzle_flash[x2].SetActive(true); }
+muzzle_flash[chosen].SetActive(true); }
                 else{
                     muzzle_flash[x].SetActive(false);
                 }

@@ -2,7 +2,7 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;publ
 {
    public missile_script missle;
    public GameObject canvas_;
-   int x;
+   int calls;
     // Start is called before the first frame update
     void Start()
     {
@@ -20,12 +20,12 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;publ
     /// </summary>
     public void destroy_missile()
     {
-        if(x == 1)
+        if(calls == 1)
         {
             missle.DestroyObj(); 
             
             Destroy(canvas_);
         }
-        x++;
+        calls++;
     }
 }

@@ -1,6 +1,6 @@
 using System.Collections;using System.Collections.Generic;using UnityEngine;public class p_movement : MonoBehaviour
 {
-    itens_controller weapon_settings;
+    itens_controller items;
     public touchpad_ touchpad;
     public AudioSource source;
     public AudioClip clip;
@@ -23,7 +23,7 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;publ
     void Start()
     {
         rb2d = GetComponent<Rigidbody2D>();
-        this.weapon_settings = GetComponent<itens_controller>();
+        items = GetComponent<itens_controller>();
     }
 
     // Update is called once per frame
@@ -35,7 +35,7 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;publ
         weapon_rotation_value += touchpad.prAxis.y*Time.deltaTime;
        // Weapon and head follow the aim angle only while the shot button value is 1; otherwise
        // they ease back to 0. The weapon uses world rotation, the head local rotation.
-       if(weapon_settings.shot_button_value == 1)
+       if(items.shot_button_value == 1)
        {
        player_weapon_model.transform.rotation = Quaternion.Lerp(player_weapon_model.transform.rotation,
         Quaternion.Euler(0,0,weapon_rotation_value),7*Time.deltaTime);

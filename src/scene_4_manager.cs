@@ -12,9 +12,9 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;usin
         StartCoroutine(back_to_menu());
         // Each kill earns 3 money, for example 12 kills gives 36. The amount is added to the
         // stored total every time this scene starts.
-        int x = PlayerPrefs.GetInt("enemies_killed") *3;
-        PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money")+x);
-        scores[0].text = "MONEY EARNED: "+x;
+        int earned = PlayerPrefs.GetInt("enemies_killed") *3;
+        PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money")+earned);
+        scores[0].text = "MONEY EARNED: "+earned;
         scores[1].text ="ENEMIES KILLED: "+ PlayerPrefs.GetInt("enemies_killed");
         scores[2].text = "ROUNDS SURVIVED: "+PlayerPrefs.GetInt("rounds_survived");
           

@@ -120,12 +120,12 @@ black_screen.transform.localPosition = Vector3.Lerp(black_screen.transform.local
           //passar atreves da lista de pistols armas ou whatever and set in 1
             for(int i = 0; i<primary_weapons.Length; i++)
             {
-                string x = "primary_weapon_"+i;//passa atreves da lista
+                string key = "primary_weapon_"+i;//passa atreves da lista
                 if(i != primary_id)
                 {
-                    if(PlayerPrefs.GetString(x) == "2")
+                    if(PlayerPrefs.GetString(key) == "2")
                     {
-                        PlayerPrefs.SetString(x,"1");
+                        PlayerPrefs.SetString(key,"1");
                     }
                 }
             }

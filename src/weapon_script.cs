@@ -68,12 +68,12 @@ public class weapon_script : MonoBehaviour
         if (val)
         {
             // The upper bound is exclusive, so exactly one flash is shown and the rest are hidden.
-            int count = Random.Range(0, muzzle_flash.Length);
+            int chosen = Random.Range(0, muzzle_flash.Length);
             for (int p = 0; p < muzzle_flash.Length; p++)
             {
-                if (count == p)
+                if (chosen == p)
                 {
-                    muzzle_flash[count].SetActive(true);
+                    muzzle_flash[chosen].SetActive(true);
                 }
                 else
                 {
