@@ -81,7 +81,6 @@ is_shooting = true;
 // after 2 s.
 cap.GetComponent<Rigidbody2D>().AddForce(new Vector3(100,100));
             Destroy(cap.gameObject,2);
-                Quaternion quat = Quaternion.Euler(0,0,Random.Range(0.56f,-0.56f));
 
 source.pitch = Random.Range(0.9f,1.3f);
     source.PlayOneShot(clip);

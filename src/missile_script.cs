@@ -4,7 +4,7 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;publ
    public GameObject mouse_arrow;
    public GameObject Player;
    public float distance;
-   RaycastHit2D hit,hit2;
+   RaycastHit2D hit;
    public GameObject canvas;
    public GameObject particle;
    public int ID;

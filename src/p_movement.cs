@@ -90,14 +90,12 @@ StartCoroutine(jump_coroutine());
     {
         if(walk_anim == 2)
             {
-                Quaternion x = Quaternion.Euler(0,0,90);
-                couch_button.transform.rotation = x;
+                couch_button.transform.rotation = Quaternion.Euler(0,0,90);
         walk_anim = 0;
         
         } else
         {
-                  Quaternion x = Quaternion.Euler(0,0,270);
-                couch_button.transform.rotation = x;
+                couch_button.transform.rotation = Quaternion.Euler(0,0,270);
         walk_anim = 2;
 
         }

@@ -43,8 +43,7 @@ using System.Collections;using System.Collections.Generic;using UnityEngine;usin
         source.PlayOneShot(clip);
         muzzle_flash.SetActive(true);
         
-        Quaternion Quat = Quaternion.Euler(0,0,3);
-        arms.transform.localRotation = Quat;
+        arms.transform.localRotation = Quaternion.Euler(0,0,3);
         yield return new WaitForSeconds(0.02f);
         muzzle_flash.SetActive(false);
 

@@ -105,8 +105,7 @@ black_screen.transform.localPosition = Vector3.Lerp(black_screen.transform.local
     {   if(PlayerPrefs.GetString(weapon_key) == "" && PlayerPrefs.GetInt("money") >= prices[primary_id])
         {
             PlayerPrefs.SetString(weapon_key,"1");
-           int x = PlayerPrefs.GetInt("money")-prices[primary_id];
-           PlayerPrefs.SetInt("money",x);
+           PlayerPrefs.SetInt("money",PlayerPrefs.GetInt("money")-prices[primary_id]);
            shop_source.PlayOneShot(clip3);
         } else if(PlayerPrefs.GetString(weapon_key) == "" && PlayerPrefs.GetInt("money") < prices[primary_id])
         {

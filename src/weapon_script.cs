@@ -110,8 +110,7 @@ public class weapon_script : MonoBehaviour
             // Beam length follows the hit distance: 2 units gives an x scale of 56, and a shot that
             // meets no enemy shows no beam.
             lazer.transform.localScale = new Vector3(distance_from_laser_to_enemy * 28, 1.362656f, 0.5698006f);
-            Quaternion shake = Quaternion.Euler(0, 0, Random.Range(-6, 6));
-            weapon_parent.transform.localRotation = shake;
+            weapon_parent.transform.localRotation = Quaternion.Euler(0, 0, Random.Range(-6, 6));
             // The beam and flash stay visible for 0.015 s.
             yield return new WaitForSeconds(0.015f);
             lazer.transform.localScale = new Vector3(0, 1.362656f, 0.5698006f);
